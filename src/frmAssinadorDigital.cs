@@ -1205,6 +1205,7 @@ namespace AssinadorDigitalPELDALIO {
                     if (strRetorno.IndexOf("Outro Nome:\n     ICP-Brasil Pessoa Fisica=") > -1) {
                         strRetorno = strRetorno.Replace("Outro Nome:\n     ICP-Brasil Pessoa Fisica=", "Outro Nome:\n     2.16.76.1.3.1=");
                     }
+                    strRetorno = System.Text.RegularExpressions.Regex.Replace(strRetorno, "0605604C01030([14])A0[0-9A-F]{2}", "2.16.76.1.3.$1=");
                     strRetorno = strRetorno.Replace(" ", "");
                     if (strRetorno.IndexOf("2.16.76.1.3.1") > -1) {
                         strRetorno = strRetorno.Substring(strRetorno.IndexOf("2.16.76.1.3.1") + 35, 22);

@@ -1,0 +1,16 @@
+using System;
+using System.Windows.Forms;
+
+namespace AssinadorDigitalPELDALIO {
+    static class Program {
+        /// <summary>
+        /// Ponto de entrada principal do aplicativo.
+        /// </summary>
+        [STAThread]
+        static void Main() {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new frmAssinadorDigital());
+        }
+    }
+}
