@@ -2,7 +2,7 @@
 # Start script of the stand-ins: builds the program, builds and starts the web service stand-in at
 # http://localhost:3745/WebServicePDF.asmx when nothing answers there, installs the test certificate
 # (the smart card's stand-in) and writes the per-user user.config that points the program's settings
-# wsAssPDF_Hml and wsAssPDF_Prd at the stand-in. Given arguments, it then starts the program with them.
+# wsAssPDF_Hml and wsAssPDF_Prd at the stand-in; then it starts the program with its own arguments.
 # Running it twice does no harm.
 set -eu
 raiz=$(cd "$(dirname "$0")/.." && pwd)
@@ -39,7 +39,5 @@ cat > "$config/user.config" <<CONFIG
   </userSettings>
 </configuration>
 CONFIG
-if [ $# -gt 0 ]; then
-    cd "$bin"
-    MONO_IOMAP=all exec mono AssinadorDigitalPELDALIO.exe "$@"
-fi
+cd "$bin"
+MONO_IOMAP=all exec mono AssinadorDigitalPELDALIO.exe "$@"
