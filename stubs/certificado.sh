@@ -4,14 +4,14 @@
 # + CPF + NIS + RG + órgão/UF as ASCII digits, key usage digitalSignature and nonRepudiation) and
 # imports it with its private key into Mono's CurrentUser "My" store, where the program looks for it.
 #   certificado.sh                      makes stubs/certificado/assinante.p12 once and imports it
-#   certificado.sh ARQUIVO.p12 [OID] [CPF]  only makes ARQUIVO.p12 (OID 2.16.76.1.3.4 gives an e-CNPJ)
+#   certificado.sh ARQUIVO.p12 [OID]    only makes ARQUIVO.p12 (OID 2.16.76.1.3.4 gives an e-CNPJ)
 set -eu
 aqui=$(cd "$(dirname "$0")" && pwd)
 NOME="ASSINANTE DE TESTE"
 SENHA=teste
 arquivo=${1:-$aqui/certificado/assinante.p12}
 oid=${2:-2.16.76.1.3.1}
-cpf=${3:-12345678909}
+cpf=12345678909
 if [ $# -eq 0 ] && certmgr -list -c My 2>/dev/null | grep -q "CN=$NOME:$cpf"; then
     exit 0
 fi

@@ -17,7 +17,7 @@ namespace AssinadorDigitalPELDALIO.Tests {
             return bmpImagem;
         }
 
-        // Quantos pixels da faixa inferior da página têm a cor da imagem da chancela.
+        // Se a faixa inferior de cada página tem pixels da cor da imagem da chancela.
         static bool[] ChancelaPorPagina(string strArquivo, Color objCor) {
             string strPrefixo = Path.Combine(Path.GetTempPath(), "pagina_" + Guid.NewGuid().ToString("N"));
             Auxiliar.Executar("pdftoppm", "-r 36 -png \"" + strArquivo + "\" " + strPrefixo);
