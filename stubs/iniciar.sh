@@ -13,6 +13,7 @@ if ! curl -s -o /dev/null "$URL"; then
     dotnet build "$raiz/stubs/WebServicePDF" -nologo -v q -clp:NoSummary -o "$servico" >&2
     setsid nohup dotnet "$servico/WebServicePDF.dll" --urls http://localhost:3745 --Dados "${DADOS_WS:-$raiz/stubs/dados}" \
         </dev/null >"$raiz/stubs/WebServicePDF.log" 2>&1 &
+    echo $! >"$raiz/stubs/WebServicePDF.pid"
     for i in $(seq 1 150); do
         curl -s -o /dev/null "$URL" && break
         sleep 0.2
