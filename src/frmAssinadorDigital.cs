@@ -34,6 +34,7 @@ namespace AssinadorDigitalPELDALIO {
         string[] vetDeliberacoes3;
 
         int intContProgressGeral;
+        object objBloqueioProgressGeral = new object();
         
         int intCodigoUniao = -1;
         int intAno = -1;
@@ -1116,7 +1117,7 @@ namespace AssinadorDigitalPELDALIO {
                     }
                     objPDF = null;
                 } else {
-                    MessageBox.Show((IWin32Window)this, "O processo/deliberação (" + intProcesso.ToString() + "/" + intDeliberacao.ToString() + " não pôde ser encontrado.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this.InvokeRequired ? null : (IWin32Window)this, "O processo/deliberação (" + intProcessoThread.ToString() + "/" + intDeliberacaoThread.ToString() + ") não pôde ser encontrado.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 }
             } catch (System.Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
@@ -1235,8 +1236,10 @@ namespace AssinadorDigitalPELDALIO {
                             strThreadIdentificadorTempo += DateTime.Now.Millisecond.ToString().PadLeft(3, '0');
 
                             this.AssinarDocPDF(Thread.CurrentThread.ManagedThreadId.ToString() + "_" + strThreadIdentificadorTempo, "1", this.intProcesso, Int32.Parse(vetDeliberacoes1[intB]), false, this.pgbThread1, this.lblThread1);
-                            this.intContProgressGeral++;
-                            SetControlPropertyValue(this.pgbThreads, "Value", this.intContProgressGeral);
+                            lock (this.objBloqueioProgressGeral) {
+                                this.intContProgressGeral++;
+                                SetControlPropertyValue(this.pgbThreads, "Value", this.intContProgressGeral);
+                            }
                         } else {
                             intB = vetDeliberacoes1.Length;
                         }
@@ -1262,8 +1265,10 @@ namespace AssinadorDigitalPELDALIO {
                             strThreadIdentificadorTempo += DateTime.Now.Millisecond.ToString().PadLeft(3, '0');
 
                             this.AssinarDocPDF(Thread.CurrentThread.ManagedThreadId.ToString() + "_" + strThreadIdentificadorTempo, "2", this.intProcesso, Int32.Parse(vetDeliberacoes2[intB]), false, this.pgbThread2, this.lblThread2);
-                            this.intContProgressGeral++;
-                            SetControlPropertyValue(this.pgbThreads, "Value", this.intContProgressGeral);
+                            lock (this.objBloqueioProgressGeral) {
+                                this.intContProgressGeral++;
+                                SetControlPropertyValue(this.pgbThreads, "Value", this.intContProgressGeral);
+                            }
                         } else {
                             intB = vetDeliberacoes2.Length;
                         }
@@ -1289,8 +1294,10 @@ namespace AssinadorDigitalPELDALIO {
                             strThreadIdentificadorTempo += DateTime.Now.Millisecond.ToString().PadLeft(3, '0');
 
                             this.AssinarDocPDF(Thread.CurrentThread.ManagedThreadId.ToString() + "_" + strThreadIdentificadorTempo, "3", this.intProcesso, Int32.Parse(vetDeliberacoes3[intB]), false, this.pgbThread3, this.lblThread3);
-                            this.intContProgressGeral++;
-                            SetControlPropertyValue(this.pgbThreads, "Value", this.intContProgressGeral);
+                            lock (this.objBloqueioProgressGeral) {
+                                this.intContProgressGeral++;
+                                SetControlPropertyValue(this.pgbThreads, "Value", this.intContProgressGeral);
+                            }
                         } else {
                             intB = vetDeliberacoes3.Length;
                         }
