@@ -157,7 +157,7 @@ namespace AssinadorDigitalPELDALIO {
                 vetArgs = null;
                 this.timer1.Enabled = true;
             } else {
-                System.Windows.Forms.MessageBox.Show((IWin32Window)this, "Erro ao abrir o Módulo Assinador Digital PELDALIO. O Módulo será encerrado", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                System.Windows.Forms.MessageBox.Show(this, "Erro ao abrir o Módulo Assinador Digital PELDALIO. O Módulo será encerrado", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 this.Close();
             }
         }
@@ -188,7 +188,7 @@ namespace AssinadorDigitalPELDALIO {
                 this.AssinarCondicionamento2();
                 this.Close();
             } else {
-                System.Windows.Forms.MessageBox.Show((IWin32Window)this, "Ação solicitada não reconhecida pelo sistema. O Módulo será encerrado", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                System.Windows.Forms.MessageBox.Show(this, "Ação solicitada não reconhecida pelo sistema. O Módulo será encerrado", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 this.Close();
             }
         }
@@ -240,9 +240,9 @@ namespace AssinadorDigitalPELDALIO {
                 byte[] objArquivoComprovante = WebServicePDF.ObterArquivoCondicionamento(Senha, this.TipoEntePublico, intUFMunic, this.intNumeroSequencial, 2);
 
                 if (objArquivoParecer == null) {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível obter o PDF com a declaração do condicionamento a ser assinado.", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível obter o PDF com a declaração do condicionamento a ser assinado.", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else if (objArquivoComprovante == null) {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível obter o PDF com o comprovante de depósito do condicionamento a ser assinado.", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível obter o PDF com o comprovante de depósito do condicionamento a ser assinado.", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
 
                     FileStream objFile = new FileStream(strDirTemp, FileMode.Create);
@@ -299,7 +299,7 @@ namespace AssinadorDigitalPELDALIO {
                         WebServicePDF.AlterarPDFCondicionamento(Senha, this.TipoEntePublico, intUFMunic, this.intNumeroSequencial, arrPdfAssinado);
                         arrPdfAssinado = null;
                     } else {
-                        MessageBox.Show((IWin32Window)this, "Esta pessoa não possui privilégios para assinar este documento.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(this, "Esta pessoa não possui privilégios para assinar este documento.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     }
 
                     Thread.Sleep(500);
@@ -319,11 +319,11 @@ namespace AssinadorDigitalPELDALIO {
                 }
             } catch (System.Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else if (ex.Message == "Não é permitido, pelo Ministério da Saúde, a assinatura digital de documentos utilizando um cartão ou token criptográfico corporativo (e-CNPJ).") {
-                    MessageBox.Show((IWin32Window)this, ex.Message, "Certificado Corporativo", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, ex.Message, "Certificado Corporativo", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
-                    MessageBox.Show((IWin32Window)this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
             }
         }
@@ -366,7 +366,7 @@ namespace AssinadorDigitalPELDALIO {
                 byte[] objArquivoParecer = WebServicePDF.ObterArquivoCondicionamento2(Senha, this.TipoEntePublico, this.intMunicipio, this.intNumeroSequencial);
 
                 if (objArquivoParecer == null) {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível obter o PDF com a declaração do condicionamento a ser assinado.", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível obter o PDF com a declaração do condicionamento a ser assinado.", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
                     FileStream objFile = new FileStream(strDirTemp, FileMode.Create);
                     objFile.Write(objArquivoParecer, 0, objArquivoParecer.Length);
@@ -408,7 +408,7 @@ namespace AssinadorDigitalPELDALIO {
                         WebServicePDF.AlterarPDFCondicionamento2(Senha, this.TipoEntePublico, this.intMunicipio, this.intNumeroSequencial, arrPdfAssinado);
                         arrPdfAssinado = null;
                     } else {
-                        MessageBox.Show((IWin32Window)this, "Esta pessoa não possui privilégios para assinar este documento.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(this, "Esta pessoa não possui privilégios para assinar este documento.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     }
 
                     Thread.Sleep(500);
@@ -426,11 +426,11 @@ namespace AssinadorDigitalPELDALIO {
                 }
             } catch (System.Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else if (ex.Message == "Não é permitido, pelo Ministério da Saúde, a assinatura digital de documentos utilizando um cartão ou token criptográfico corporativo (e-CNPJ).") {
-                    MessageBox.Show((IWin32Window)this, ex.Message, "Certificado Corporativo", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, ex.Message, "Certificado Corporativo", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
-                    MessageBox.Show((IWin32Window)this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
             }
         }
@@ -469,7 +469,7 @@ namespace AssinadorDigitalPELDALIO {
 
                 objPDFAss = WebServicePDF.obterAutorizacao(Solicitante, Senha, this.TipoEntePublico, intProtocolo);
                 if (objPDFAss == null) {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível obter o PDF com a autorização a ser assinada. ", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível obter o PDF com a autorização a ser assinada. ", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
                     FileStream objFile = new FileStream(strDirTemp, FileMode.Create);
                     objFile.Write(objPDFAss.PDFArrayBytes, 0, objPDFAss.PDFArrayBytes.Length);
@@ -521,7 +521,7 @@ namespace AssinadorDigitalPELDALIO {
                             objPDFAss.Municipio,
                             objPDFAss.UF);
                     } else {
-                        MessageBox.Show((IWin32Window)this, "Esta pessoa não possui privilégios para assinar este documento.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(this, "Esta pessoa não possui privilégios para assinar este documento.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     }
                     Thread.Sleep(500);
                     this.lblStatus5.BringToFront();
@@ -539,11 +539,11 @@ namespace AssinadorDigitalPELDALIO {
                 }
             } catch (System.Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else if (ex.Message == "Não é permitido, pelo Ministério da Saúde, a assinatura digital de documentos utilizando um cartão ou token criptográfico corporativo (e-CNPJ).") {
-                    MessageBox.Show((IWin32Window)this, ex.Message, "Certificado Corporativo", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, ex.Message, "Certificado Corporativo", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
-                    MessageBox.Show((IWin32Window)this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
             }
         }
@@ -582,7 +582,7 @@ namespace AssinadorDigitalPELDALIO {
 
                 objArquivo = WebServicePDF.obterPDFAutorizacaoTransmissao(Solicitante, Senha, this.TipoEntePublico, intCodigoUniao, intAno, intPeriodo, intNumeroSequencial);
                 if (objArquivo == null) {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível obter o PDF com a autorização a ser assinada. ", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível obter o PDF com a autorização a ser assinada. ", "Problemas na Obtenção do PDF", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
                     FileStream objFile = new FileStream(strDirTemp, FileMode.Create);
                     objFile.Write(objArquivo, 0, objArquivo.Length);
@@ -625,7 +625,7 @@ namespace AssinadorDigitalPELDALIO {
                         objFileAssinado = null;
                         WebServicePDF.AlterarAutorizacaoTransmissao(Solicitante, Senha, this.TipoEntePublico, intCodigoUniao, intAno, intPeriodo, intNumeroSequencial, arrPdfAssinado, strCPFAssinante, objDataValidadeCertificado);
                     } else {
-                        MessageBox.Show((IWin32Window)this, "Esta pessoa não possui privilégios para assinar este documento.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(this, "Esta pessoa não possui privilégios para assinar este documento.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     }
                     Thread.Sleep(500);
                     this.lblStatus5.BringToFront();
@@ -643,9 +643,9 @@ namespace AssinadorDigitalPELDALIO {
                 }
             } catch (System.Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
-                    MessageBox.Show((IWin32Window)this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
             }
         }
@@ -691,7 +691,7 @@ namespace AssinadorDigitalPELDALIO {
                 objArquivoAutorizacaoTransmissao = WebServicePDF.obterPDFAutorizacaoTransmissaoEM(Solicitante, Senha, this.TipoEntePublico, this.intUF, this.intMunicipio, intAno, intPeriodo, intNumeroSequencial);
                 objArquivoRecibo = WebServicePDF.obterPDFRecibo(Solicitante, Senha, this.TipoEntePublico, this.intUF, this.intMunicipio, intAno, intPeriodo, intNumeroSequencial);
                 if (objArquivoAutorizacaoTransmissao == null || objArquivoRecibo == null) {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível obter os PDFs com a autorização e/ou o Recibo a serem assinados. ", "Problemas na Obtenção dos PDFs", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível obter os PDFs com a autorização e/ou o Recibo a serem assinados. ", "Problemas na Obtenção dos PDFs", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
                     FileStream objFile = new FileStream(strDirTemp, FileMode.Create);
                     objFile.Write(objArquivoAutorizacaoTransmissao, 0, objArquivoAutorizacaoTransmissao.Length);
@@ -746,12 +746,12 @@ namespace AssinadorDigitalPELDALIO {
                         objFileAssinadoRecibo.Close();
                         objFileAssinadoRecibo = null;
                         if (arrPdfAssinado.Length == 0 || arrPdfAssinadoRecibo.Length == 0) {
-                            MessageBox.Show((IWin32Window)this, "Não foi possível obter os PDFs Assinados da autorização e/ou do Recibo. ", "Problemas na Gravação dos PDFs", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                            MessageBox.Show(this, "Não foi possível obter os PDFs Assinados da autorização e/ou do Recibo. ", "Problemas na Gravação dos PDFs", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                         } else {
                             WebServicePDF.AlterarAutorizacaoTransmissaoEM(Solicitante, Senha, this.TipoEntePublico, this.intUF, this.intMunicipio, intAno, intPeriodo, intNumeroSequencial, arrPdfAssinado, arrPdfAssinadoRecibo, strCPFAssinante, objDataValidadeCertificado, strEmissorCertificado, objDataAssinatura);
                         }
                     } else {
-                        MessageBox.Show((IWin32Window)this, "Esta pessoa não possui privilégios para assinar estes documentos.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                        MessageBox.Show(this, "Esta pessoa não possui privilégios para assinar estes documentos.", "Permissão de Assinatura Negada", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     }
                     Thread.Sleep(500);
                     this.lblStatus5.BringToFront();
@@ -772,9 +772,9 @@ namespace AssinadorDigitalPELDALIO {
                 }
             } catch (Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
-                    MessageBox.Show((IWin32Window)this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
             }
         }
@@ -785,9 +785,9 @@ namespace AssinadorDigitalPELDALIO {
                 this.AssinarDocPDF(Thread.CurrentThread.ManagedThreadId.ToString(), "Principal", this.intProcesso, this.intDeliberacao, true, this.progressBar1, null);
             } catch (System.Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
-                    MessageBox.Show((IWin32Window)this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Não foi possível conectar com os servidores do SOLBEREN. Verifique se o seu computador encontra-se conectado a internet, caso esteja tente mais tarde.", "Problemas na Conexão", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 } else {
-                    MessageBox.Show((IWin32Window)this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this, "Houve um erro durante a execução do sistema: " + ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
             }
         }
@@ -869,18 +869,18 @@ namespace AssinadorDigitalPELDALIO {
                         }
                         this.timer2.Enabled = true;
                     } else {
-                        System.Windows.Forms.MessageBox.Show((IWin32Window)this, "Não existe Deliberação para este Processo (" + intProcesso.ToString() + "). O sistema será encerrado", "Problemas na Ontenção das Informações", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                        System.Windows.Forms.MessageBox.Show(this, "Não existe Deliberação para este Processo (" + intProcesso.ToString() + "). O sistema será encerrado", "Problemas na Ontenção das Informações", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                         this.timer2.Enabled = true;
                     }
                 } else {
-                    System.Windows.Forms.MessageBox.Show((IWin32Window)this, "Não existe nenhuma deliberação para este Processo (" + intProcesso.ToString() + "). O sistema será encerrado", "Problemas na Ontenção das Informações", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    System.Windows.Forms.MessageBox.Show(this, "Não existe nenhuma deliberação para este Processo (" + intProcesso.ToString() + "). O sistema será encerrado", "Problemas na Ontenção das Informações", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                     this.timer2.Enabled = true;
                 }
             } catch (System.Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
-                    System.Windows.Forms.MessageBox.Show((IWin32Window)this, "Não foi possível estabelacer conexão com o servidor PELDALIO. Verifique se a sua internet está operante e caso esteja tente mais tarde.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    System.Windows.Forms.MessageBox.Show(this, "Não foi possível estabelacer conexão com o servidor PELDALIO. Verifique se a sua internet está operante e caso esteja tente mais tarde.", "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 } else {
-                    System.Windows.Forms.MessageBox.Show((IWin32Window)this, ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                    System.Windows.Forms.MessageBox.Show(this, ex.Message + " " + ex.StackTrace, "Erro", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                 }
                 this.timer2.Enabled = true;
             }
@@ -1112,12 +1112,12 @@ namespace AssinadorDigitalPELDALIO {
                         }
                     } else {
                         if (strThreadSecao == "Principal") {
-                            MessageBox.Show((IWin32Window)this, "A deliberação selecionada já encontra-se devidamente assinada.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                            MessageBox.Show(this, "A deliberação selecionada já encontra-se devidamente assinada.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                         }
                     }
                     objPDF = null;
                 } else {
-                    MessageBox.Show(this.InvokeRequired ? null : (IWin32Window)this, "O processo/deliberação (" + intProcessoThread.ToString() + "/" + intDeliberacaoThread.ToString() + ") não pôde ser encontrado.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    MessageBox.Show(this.InvokeRequired ? null : this, "O processo/deliberação (" + intProcessoThread.ToString() + "/" + intDeliberacaoThread.ToString() + ") não pôde ser encontrado.", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
                 }
             } catch (System.Exception ex) {
                 if (ex.Message == "Unable to connect to the remote server") {
