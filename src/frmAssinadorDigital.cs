@@ -62,10 +62,6 @@ namespace AssinadorDigitalPELDALIO {
             pnlBloco.Left = pnlPrincipal.Left;
 
             string[] vetArgs = Environment.GetCommandLineArgs();
-            string strParametrosEntrada = "";
-            for (int x = 0; x < vetArgs.Length; x++) {
-                strParametrosEntrada += vetArgs[x] + " ";
-            }
 
             if (vetArgs.Length == 7) {
                 Ambiente = vetArgs[1];
@@ -78,7 +74,7 @@ namespace AssinadorDigitalPELDALIO {
                 intProcesso = int.Parse(vetArgs[4]);
                 try {
                     intDeliberacao = int.Parse(vetArgs[5]);
-                } catch (System.Exception ex) {
+                } catch (System.Exception) {
                     bolDeliberacaoBloco = true;
                     pnlPrincipal.Visible = false;
                     pnlBloco.Visible = true;
